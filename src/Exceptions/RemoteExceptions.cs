@@ -95,6 +95,14 @@ namespace Agilent.Velmevio.Apps.Remote.Exceptions
             : base()
         {
         }
+
+        /// <summary>
+        /// Deserialization constructor, required for the exception to be rebuilt across remoting.
+        /// </summary>
+        protected InvalidSignalException(System.Runtime.Serialization.SerializationInfo si, System.Runtime.Serialization.StreamingContext context)
+            : base(si, context)
+        {
+        }
     } /* End of class InvalidSignalException */
 
 }
