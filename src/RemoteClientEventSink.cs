@@ -294,6 +294,7 @@ namespace Agilent.Velmevio.Apps.Remote
                         mTestEngine.TestListChangedEvent -= new TestListChangedEventHandler(OnTestListChanged);
                         mTestEngine.RunStoppingEvent -= new RunStoppingEventHandler(OnRunStopping);
                         mTestEngine.ValidateClientsEvent -= new StringVoidRemoteDelegate(OnValidateClients);
+                        mTestEngine.AppClosingEvent -= new AppClosingEventHandler(OnApplicationClosing);
                     }
                     catch
                     {
