@@ -18,7 +18,8 @@ namespace Agilent.Velmevio.Apps.Remote.StandIn
         public static void Main(string[] args)
         {
             TestEngine engine = new TestEngine(Array.ConvertAll(args, int.Parse));
-            Serve(engine);
+            RegisterChannel(9944);
+            RemotingServices.Marshal(engine, "RemoteManager");
             Console.WriteLine("Stand-in test engine listening on port 9944. Type test IDs (1,2,3) or quit.");
 
             string line;
@@ -42,16 +43,15 @@ namespace Agilent.Velmevio.Apps.Remote.StandIn
         }
 
         /// <summary>
-        /// Registers the TCP channel on port 9944 and serves the engine there as "RemoteManager".
+        /// Registers a TCP channel on the port, taking in the clients' callback delegates and sinks.
         /// </summary>
-        public static void Serve(TestEngine engine)
+        public static void RegisterChannel(int port)
         {
             BinaryServerFormatterSinkProvider provider = new BinaryServerFormatterSinkProvider();
             provider.TypeFilterLevel = TypeFilterLevel.Full;
             Hashtable properties = new Hashtable();
-            properties["port"] = 9944;
+            properties["port"] = port;
             ChannelServices.RegisterChannel(new TcpChannel(properties, null, provider), false);
-            RemotingServices.Marshal(engine, "RemoteManager");
         }
     }
 }
