@@ -134,10 +134,7 @@ namespace Agilent.Velmevio.Apps.Remote.Tests
         [Fact(Timeout = 30000)]
         public async Task DataPromptsReturnTheTypedValue()
         {
-            mSink.RedirectAppMessagesToClient = true;
-            mEngine.RemoteUserConnectionPromptAction = CustomPromptAction.AutoRespond;
-
-            Task run = Task.Run(() => mEngine.RunSingleTest(1));
+            Task run = RunUntilDataPrompt(1);
             DataInputDlg dialog = WaitForDialog();
             Assert.Equal("Enter the measured value for test 1", dialog.Instructions);
             dialog.Invoke(new MethodInvoker(() =>
@@ -148,7 +145,7 @@ namespace Agilent.Velmevio.Apps.Remote.Tests
             await run;
             Assert.Equal(4.5, mEngine.GetWorstResult(1).ActualValue);
 
-            run = Task.Run(() => mEngine.RunSingleTest(2));
+            run = RunUntilDataPrompt(2);
             dialog = WaitForDialog();
             dialog.Invoke(new MethodInvoker(() =>
             {
@@ -164,10 +161,7 @@ namespace Agilent.Velmevio.Apps.Remote.Tests
         [Fact(Timeout = 30000)]
         public async Task StoppingTheRunCancelsTheOpenDataPrompt()
         {
-            mSink.RedirectAppMessagesToClient = true;
-            mEngine.RemoteUserConnectionPromptAction = CustomPromptAction.AutoRespond;
-
-            Task run = Task.Run(() => mEngine.RunSingleTest(1));
+            Task run = RunUntilDataPrompt(1);
             DataInputDlg dialog = WaitForDialog();
             Assert.True(mEngine.Stop());
             await Assert.ThrowsAsync<TestCancelledException>(() => run);
@@ -238,6 +232,17 @@ namespace Agilent.Velmevio.Apps.Remote.Tests
         #endregion
 
         #region Helpers
+
+        /// <summary>
+        /// Starts a run of the test that answers its connection prompt at once and opens the
+        /// data prompt on this client.
+        /// </summary>
+        private Task RunUntilDataPrompt(int testId)
+        {
+            mSink.RedirectAppMessagesToClient = true;
+            mEngine.RemoteUserConnectionPromptAction = CustomPromptAction.AutoRespond;
+            return Task.Run(() => mEngine.RunSingleTest(testId));
+        }
 
         private static void AssertError<T>(int code, Action call) where T : RemoteException
         {
