@@ -103,9 +103,9 @@ namespace Agilent.Velmevio.Apps.Remote
 
         private void RemoteInputDlg_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Data is captured on every close path, including OK, Cancel and the title-bar close
-            // box. Until the form closes, Data is null.
-            mData = txtUserData.Text;
+            // Data is captured on every close path: the text box contents, or empty when the
+            // dialog is cancelled. Until the form closes, Data is null.
+            mData = DialogResult == DialogResult.Cancel ? string.Empty : txtUserData.Text;
         }
 
         private void btnOK_Click(object sender, EventArgs e)

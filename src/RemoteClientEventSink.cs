@@ -41,11 +41,10 @@ namespace Agilent.Velmevio.Apps.Remote
             set
             {
                 // Subscribes only on a real change. Adding the same handler twice would deliver
-                // every message twice.
+                // every message twice. The flag changes only once the engine has taken the change.
                 if (mRedirectAppMessagesToClient != value)
                 {
-                    mRedirectAppMessagesToClient = value;
-                    if (mRedirectAppMessagesToClient)
+                    if (value)
                     {
                         try
                         {
@@ -62,6 +61,7 @@ namespace Agilent.Velmevio.Apps.Remote
                     {
                         mTestEngine.AppMessageEvent -= new VoidAppMessageEventArgsRemoteDelegate(OnAppMessage);
                     }
+                    mRedirectAppMessagesToClient = value;
                 }
             }
         }
@@ -93,6 +93,8 @@ namespace Agilent.Velmevio.Apps.Remote
                 }
                 else
                 {
+                    // Taken off first, so that a handler set again does not subscribe the sink twice.
+                    mTestEngine.TestListChangedEvent -= new TestListChangedEventHandler(OnTestListChanged);
                     mTestEngine.TestListChangedEvent += new TestListChangedEventHandler(OnTestListChanged);
                 }
             }
@@ -113,6 +115,8 @@ namespace Agilent.Velmevio.Apps.Remote
                 }
                 else
                 {
+                    // Taken off first, so that a handler set again does not subscribe the sink twice.
+                    mTestEngine.AppClosingEvent -= new AppClosingEventHandler(OnApplicationClosing);
                     mTestEngine.AppClosingEvent += new AppClosingEventHandler(OnApplicationClosing);
                 }
             }
@@ -259,10 +263,11 @@ namespace Agilent.Velmevio.Apps.Remote
         public void OnRunStopping()
         {
             // When a run stops, an open input dialog is cancelled so that its blocked ShowDialog
-            // returns.
-            if (mDataInputDlg != null)
+            // returns. The field is read once, since the dialog's thread clears it when it closes.
+            DataInputDlg dialog = mDataInputDlg;
+            if (dialog != null)
             {
-                mDataInputDlg.Cancel();
+                dialog.Cancel();
             }
         }
         [Browsable(false)]
@@ -323,8 +328,9 @@ namespace Agilent.Velmevio.Apps.Remote
             mDataInputDlg.Caption = args.Caption;
             mDataInputDlg.Instructions = args.Message;
             args.Response = mDataInputDlg.ShowDialog(mOwner);
-            // Data holds the text box contents at close, whether the user pressed OK or Cancel.
+            // Data holds the text box contents on OK, and is empty on Cancel.
             args.Data = mDataInputDlg.Data;
+            mDataInputDlg.Dispose();
             mDataInputDlg = null;
             // The answer goes back to the engine through a separate call, not as a return value.
             mTestEngine.ReceiveRemoteResponse(args);

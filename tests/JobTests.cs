@@ -113,6 +113,10 @@ namespace Agilent.Velmevio.Apps.Remote.Tests
             int handlerThread = 0;
             using (RemoteClientEventSink sink = new RemoteClientEventSink(mEngine, owner))
             {
+                // A redirect that failed while the engine was gone is taken again once it is back.
+                RemotingServices.Disconnect(mHost);
+                Assert.Throws<RemotingException>(() => sink.RedirectAppMessagesToClient = true);
+                RemotingServices.Marshal(mHost, "RemoteManager");
                 sink.RedirectAppMessagesToClient = true;
                 sink.CustomAppMessageHandler = args =>
                 {
@@ -172,15 +176,21 @@ namespace Agilent.Velmevio.Apps.Remote.Tests
         public void EngineNotificationsReachTheHandlers()
         {
             int[] tests = null;
-            bool closing = false;
-            mSink.TestListChangedHandler = ids => tests = ids;
-            mSink.AppClosingHandler = () => closing = true;
+            int changes = 0;
+            int closings = 0;
+            // Setting a handler again replaces it: each notification still arrives once.
+            for (int i = 0; i < 2; i++)
+            {
+                mSink.TestListChangedHandler = ids => { tests = ids; changes++; };
+                mSink.AppClosingHandler = () => closings++;
+            }
 
             mHost.ChangeAvailableTests(new int[] { 4, 5 });
             mHost.CloseApplication();
 
             Assert.Equal(new int[] { 4, 5 }, tests);
-            Assert.True(closing);
+            Assert.Equal(1, changes);
+            Assert.Equal(1, closings);
         }
 
         [Fact]
