@@ -174,14 +174,14 @@ namespace Agilent.Velmevio.Apps.Remote
         {
             mPingReply = string.Empty;
             bool serverFound = false;
-            bool replyRecieved = false;
+            bool replyReceived = false;
             try
             {
                 mTestEngine.Ping();
                 // Ping returned, so the server exists even if the callback never arrived.
                 serverFound = true;
                 // An empty reply counts the same as no reply.
-                replyRecieved = mPingReply != string.Empty;
+                replyReceived = mPingReply != string.Empty;
             }
             catch(TestEngineNotFoundException)
             {
@@ -195,7 +195,7 @@ namespace Agilent.Velmevio.Apps.Remote
 
             if (reportResult)
             {
-                if (replyRecieved)
+                if (replyReceived)
                 {
                     MessageBox.Show(mPingReply);
                 }
@@ -209,7 +209,7 @@ namespace Agilent.Velmevio.Apps.Remote
                 }
             }
 
-            return replyRecieved;
+            return replyReceived;
         }
 
         public void OnAppMessage(AppMessageEventArgs args)
