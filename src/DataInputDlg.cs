@@ -69,8 +69,7 @@ namespace Agilent.Velmevio.Apps.Remote
         {
             // Cancel is called from remoting callback threads. Invoke runs OnCancel on the
             // dialog's UI thread and waits for it to finish.
-            VoidDelegate v = new VoidDelegate(OnCancel);
-            this.Invoke(v, null);
+            this.Invoke(new VoidDelegate(OnCancel), null);
         }
 
         #region Button Handlers
