@@ -13,7 +13,7 @@ using Xunit;
 namespace Agilent.Velmevio.Apps.Remote.Tests
 {
     /// <summary>
-    /// Registers the remoting channel on port 9944 once for all the job tests.
+    /// Registers the remoting channel on port 9944 once for all the client tests.
     /// </summary>
     public class ChannelFixture
     {
@@ -24,11 +24,11 @@ namespace Agilent.Velmevio.Apps.Remote.Tests
     }
 
     /// <summary>
-    /// One test a job of ../shared/JOBS.md, then the error paths they rest on. Each test serves a
-    /// fresh stand-in engine as "RemoteManager" and reaches it only as a client does, through
-    /// RemoteUtilities.GetRemoteTestEngine("127.0.0.1") and a RemoteClientEventSink.
+    /// One test for each use a client makes of the library, then the error paths they rest on.
+    /// Each test serves a fresh stand-in engine as "RemoteManager" and reaches it only as a client
+    /// does, through RemoteUtilities.GetRemoteTestEngine("127.0.0.1") and a RemoteClientEventSink.
     /// </summary>
-    public class JobTests : IClassFixture<ChannelFixture>, IDisposable
+    public class RemoteClientTests : IClassFixture<ChannelFixture>, IDisposable
     {
         #region Member Variables
 
@@ -38,7 +38,7 @@ namespace Agilent.Velmevio.Apps.Remote.Tests
 
         #endregion
 
-        public JobTests(ChannelFixture channel)
+        public RemoteClientTests(ChannelFixture channel)
         {
             RemotingServices.Marshal(mHost, "RemoteManager");
             mEngine = RemoteUtilities.GetRemoteTestEngine("127.0.0.1");
@@ -50,7 +50,7 @@ namespace Agilent.Velmevio.Apps.Remote.Tests
             RemotingServices.Disconnect(mHost);
         }
 
-        #region Jobs
+        #region Tests
 
         [Fact]
         public void ConnectAndDriveTheEngine()
